@@ -117,17 +117,17 @@ public class FactGenerator : MonoBehaviour {
         FactPanel.transform.SetAsLastSibling();
 
         SoundManager.Inst.OnPopupSound();
-        // Fact levels are keyed "1" to "3", while RoadSafetyScript keys its levels "0" to "2"; any
-        // other value shows the panel with the previous fact text.
-        if (Constants.strLevel == "1")
+        // Fact levels are keyed "0" to "2", as the age choice sets them and the question scripts
+        // read them; any other value shows the panel with the previous fact text.
+        if (Constants.strLevel == "0")
         {
             OnCreateNewFacts(Level1Facts);
         }
-        else if (Constants.strLevel == "2")
+        else if (Constants.strLevel == "1")
         {
             OnCreateNewFacts(Level2Facts);
         }
-        else if (Constants.strLevel == "3")
+        else if (Constants.strLevel == "2")
         {
             OnCreateNewFacts(Level3Facts);
         }
