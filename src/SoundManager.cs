@@ -41,6 +41,7 @@ public class SoundManager : MonoBehaviour
 
     internal void OnSnakeSlithiringSound()
     {
+        SnakeSlithiring.Play();
     }
 
     internal void OnLadderSound()
