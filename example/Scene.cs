@@ -60,6 +60,7 @@ public static class Scene
         foreach (var hidden in data.GetProperty("Hidden").EnumerateArray())
             Find(hidden.GetString()).SetActive(false);
 
+        // The board's part of the screen, which the grid fills with the squares.
         var box = (RectTransform)named["PlayingScript.PlayingSquareBox"];
         box.sizeDelta = new Vector2(700, 700);
         box.gameObject.AddComponent<GridLayoutGroup>();
