@@ -116,7 +116,7 @@ public static class Commands
         var shown = value is Component component ? component.gameObject : value as GameObject;
         if (shown == null) return value is Object asset ? asset.name : value?.ToString() ?? "null";
         return shown.name + (shown.activeInHierarchy ? string.Empty : " (hidden)") + Shows(shown) + string.Concat(
-            Below(shown).Where(g => g.activeInHierarchy && Shows(g).Length > 0).Select(g => $", {g.name}{Shows(g)}"));
+            Loop.Tree(shown.transform).Skip(1).Where(g => g.activeInHierarchy && Shows(g).Length > 0).Select(g => $", {g.name}{Shows(g)}"));
     }
 
     /// <summary>
@@ -143,7 +143,4 @@ public static class Commands
         return (text != null && text.enabled && text.text.Length > 0 ? $" \"{text.text}\"" : string.Empty)
             + (image != null && image.enabled ? $" [{image.sprite?.name ?? "image"}]" : string.Empty);
     }
-
-    static IEnumerable<GameObject> Below(GameObject shown) =>
-        shown.transform.Cast<Transform>().SelectMany(t => new[] { t.gameObject }.Concat(Below(t.gameObject)));
 }

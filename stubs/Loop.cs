@@ -130,7 +130,10 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours() => Objects.SelectMany(g => g.GetComponents<MonoBehaviour>());
 
-        static IEnumerable<GameObject> Tree(Transform t) => new[] { t.gameObject }.Concat(t.Cast<Transform>().SelectMany(Tree));
+        /// <summary>
+        /// The object of t and all below it, each before its children, in sibling order.
+        /// </summary>
+        public static IEnumerable<GameObject> Tree(Transform t) => new[] { t.gameObject }.Concat(t.Cast<Transform>().SelectMany(Tree));
 
         static bool Due(Timed timed) => timed.Due <= Now + Early;
 
