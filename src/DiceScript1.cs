@@ -62,8 +62,9 @@ public class DiceScript1 : MonoBehaviour
 
     public void ROTATE()
     {
-        // Setting -1 before the coroutines start keeps the spin loop running until the delay
-        // assigns the real face.
+        // -1 means a spin is running, and a click then starts no second one. Setting -1 before
+        // the coroutines start keeps the spin loop running until the delay assigns the real face.
+        if (TargetIndex == -1) return;
         TargetIndex = -1;
         int Number = UnityEngine.Random.Range(1, 7);
         Debug.Log("Number => " + Number);

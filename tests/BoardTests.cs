@@ -78,6 +78,7 @@ public class BoardTests : GameTest
         die.OnMouseDown();
         Wait(0.98f);
         Assert.Equal(-1, die.TargetIndex);
+        die.OnMouseDown();
         Wait(0.6f);
         var face = die.TargetIndex;
         Assert.InRange(face, 1, 6);
