@@ -448,9 +448,9 @@ public class PlayingScript : MonoBehaviour {
             }
         }
         RoadSignScript.instance.OnGenerateRoadSign();
-        // Places road signs 0..4 from RoadSignArray on fact squares that do not already show a
-        // fact marker. RoadSignArray needs at least five entries, and strFacts needs at least five
-        // free squares, or this loop never ends.
+        // Places road signs 0..4 from RoadSignArray on fact squares that show neither a fact
+        // marker nor a road sign. RoadSignArray needs at least five entries, and strFacts needs at
+        // least five free squares, or this loop never ends.
         for (int j = 0; j < 5; j++) {
             bool IsFound = false;
             while (!IsFound) {
@@ -458,7 +458,7 @@ public class PlayingScript : MonoBehaviour {
                 int index = int.Parse(strFacts[FactRand]);
                 if (SquareBoardMainArray.Count > index) {
                     GameObject obj = SquareBoardMainArray[index] as GameObject;
-                    if (!obj.GetComponent<SnakeandLadderCellScript>().imgFactQ.isActiveAndEnabled) {
+                    if (!obj.GetComponent<SnakeandLadderCellScript>().imgFactQ.isActiveAndEnabled && !obj.GetComponent<SnakeandLadderCellScript>().ObjRoadSign.activeSelf) {
                         obj.GetComponent<SnakeandLadderCellScript>().imgFactQ.gameObject.SetActive(false);
                         obj.GetComponent<SnakeandLadderCellScript>().ObjRoadSign.SetActive(true);
                         RoadSignCellScript RoadCell = RoadSignScript.instance.RoadSignArray[j] as RoadSignCellScript;
