@@ -168,6 +168,7 @@ public class PracticeQuestion : MonoBehaviour {
                 SoundManager.Inst.OnSnakeSlithiringSound();
             }
             SoundManager.Inst.OnPopupSound();
+            PlayingScript.instance.Invoke("OnDiceShow", 0.25f);
         }
     }
 

@@ -224,6 +224,7 @@ public class RoadSafetyScript : MonoBehaviour
             }
             AnimationScript.Inst.OnMoveCenterAnimation(null, RoadSafetyPanel, RoadSafetySubPanel, false, 0.35f);
             PlayingScript.instance.Invoke("OnRollTheDiceAnimation",1);
+            PlayingScript.instance.Invoke("OnDiceShow", 0.25f);
             SoundManager.Inst.OnPopupSound();
         }
     }
@@ -233,6 +234,7 @@ public class RoadSafetyScript : MonoBehaviour
 
     public void OnSafeUnsafeButtonClick()
     {
+        CancelInvoke("OnClosePanel");
         PlayingScript.instance.NoOfQuestion++;
         BtnYes.GetComponent<Button>().enabled = true;
         BtnNo.GetComponent<Button>().enabled = true;

@@ -126,8 +126,8 @@ public class SafeUnsafeScript : MonoBehaviour {
 			SoundManager.Inst.OnWrongSound ();
 		}
 		BtnClose.SetActive (true);
-		// The panel auto-closes after 5 seconds unless OnCloseButtonClick cancels this timer
-		// first.
+		// The panel auto-closes after 5 seconds unless OnCloseButtonClick or the next question
+		// cancels this timer first.
 		Invoke ("OnClosePanel", 5);
 	}
 	public void OnNoButtonClick ()
@@ -181,6 +181,7 @@ public class SafeUnsafeScript : MonoBehaviour {
 			if (int.Parse (PlayingScript.instance.Playername) >= 1) {
 				PlayingScript.instance.OnShowResultScreen ();
 			}
+			PlayingScript.instance.InvokeRepeating ("OnRollTheDiceAnimation", 5, 5);
 		}
 	}
 	/// <summary>
@@ -189,6 +190,7 @@ public class SafeUnsafeScript : MonoBehaviour {
 	/// </summary>
 	public void OnSafeUnsafeButtonClick ()
 	{
+		CancelInvoke ("OnClosePanel");
 		txtMessage.text = string.Empty;
 		PlayingScript.instance.NoOfQuestion++;
 		SafeUnsafePanel.transform.SetAsLastSibling ();

@@ -187,6 +187,7 @@ public class SaferScript : MonoBehaviour {
 			}
 			SoundManager.Inst.OnPopupSound ();
 			PlayingScript.instance.Invoke ("OnRollTheDiceAnimation", 1);
+			PlayingScript.instance.Invoke ("OnDiceShow", .25f);
 		}
 	}
 	/// <summary>
@@ -234,6 +235,7 @@ public class SaferScript : MonoBehaviour {
 	/// </summary>
 	public void OnSafeUnsafeButtonClick ()
 	{
+		CancelInvoke ("OnClosePanel");
 		PlayingScript.instance.NoOfQuestion++;
 		if (Constants.strLevel == "0") {
 			OnCreteNewQuestion (SafeUnsafeLevel1);
@@ -251,6 +253,7 @@ public class SaferScript : MonoBehaviour {
 	}
 	public void OnSafeUnsafeButtonClick1 ()
 	{
+		CancelInvoke ("OnClosePanel");
 		PlayingScript.instance.NoOfQuestion++;
 
 		if (Constants.strLevel == "0") {

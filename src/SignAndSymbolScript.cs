@@ -127,8 +127,8 @@ public class SignAndSymbolScript : MonoBehaviour
 			SoundManager.Inst.OnWrongSound();
 		}
 		BtnClose.SetActive (true);
-		// This closes the pop-up automatically after 5 seconds unless the close button cancels it
-		// first.
+		// This closes the pop-up automatically after 5 seconds unless the close button or the next
+		// question cancels it first.
 		Invoke ("OnClosePanel", 5f);
 		// Both buttons are disabled so a question can be answered only once; the next question
 		// enables them again.
@@ -200,12 +200,14 @@ public class SignAndSymbolScript : MonoBehaviour
 			if (int.Parse (PlayingScript.instance.Playername) >= 1) {
 				PlayingScript.instance.OnShowResultScreen ();
 			}
+			PlayingScript.instance.InvokeRepeating ("OnRollTheDiceAnimation", 5f, 5f);
 			SoundManager.Inst.OnPopupSound ();
 		}
 	}
 
 	public void OnSafeUnsafeButtonClick()
 	{
+		CancelInvoke ("OnClosePanel");
 		PlayingScript.instance.NoOfQuestion++;
 		SignAndSymbolPanel.SetActive (true);
 		SoundManager.Inst.OnPopupSound();
@@ -230,8 +232,8 @@ public class SignAndSymbolScript : MonoBehaviour
 		PlayingScript.instance.NoOfQuestion++;
 		SignAndSymbolPanel.SetActive (true);
 		SoundManager.Inst.OnPopupSound();
-		// Dice rotation is stopped while the question is open; OnCloseButtonClick restarts
-		// rolling.
+		// Dice rotation is stopped while the question is open; OnCloseButtonClick or the
+		// auto-close restarts rolling.
 		PlayingScript.instance.IsDiceRotation = false;
 		AnimationScript.Inst.OnMoveCenterAnimation (null, SignAndSymbolPanel, SignAndSymbolSubPanel, true, 0.35f);
 		txtMessage.text =string.Empty;

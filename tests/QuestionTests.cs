@@ -91,9 +91,19 @@ public class QuestionTests : GameTest
 
         AnswerSignAndSymbol(right: true);
         Assert.Equal(("Yes, you are right.", 6, "6"), (sign.txtMessage.text, Playing.TotalCount, Playing.txtPoint.text));
+        Wait(2);
         sign.OnSafeUnsafeButtonClick();
+        Wait(3.4f);
+        Assert.True(sign.SignAndSymbolSubPanel.activeSelf);
         AnswerSignAndSymbol(right: false);
         Assert.Equal(("Ohh, you are wrong.", 3, "3"), (sign.txtMessage.text, Playing.TotalCount, Playing.txtPoint.text));
+        Wait(5.4f);
+        Assert.False(sign.SignAndSymbolSubPanel.activeSelf);
+        Wait(5);
+        Assert.True(Playing.IsRollAgainAnimation);
+
+        Dashboard.instance.OnSignSymbolButtonClick();
+        AnswerSignAndSymbol(right: true);
         sign.OnCloseButtonClick();
         Wait(0.4f);
         Assert.False(sign.SignAndSymbolPanel.activeSelf);
@@ -115,7 +125,10 @@ public class QuestionTests : GameTest
         Assert.Same(safeUnsafe.Tex_Green, cell.IsSafe ? yes.sprite : no.sprite);
         Assert.Same(safeUnsafe.Tex_Orange, cell.IsSafe ? no.sprite : yes.sprite);
 
+        Wait(2);
         safeUnsafe.OnSafeUnsafeButtonClick();
+        Wait(3.4f);
+        Assert.True(safeUnsafe.SafeUnsafePanel.activeSelf);
         cell = AnswerSafeUnsafe(right: false);
         Assert.Equal(3, Playing.TotalCount);
         Assert.Same(safeUnsafe.Tex_Red, cell.IsSafe ? no.sprite : yes.sprite);
