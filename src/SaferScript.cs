@@ -160,7 +160,7 @@ public class SaferScript : MonoBehaviour {
 		BtnYes.GetComponent<Image> ().enabled = true;
 		BtnNo.GetComponent<Image> ().enabled = false;
 		// Without a click on close, the panel closes itself 5 seconds later. OnCloseButtonClick
-		// cancels this timer.
+		// or the next question cancels this timer.
 		BtnClose.SetActive (true);
 		Invoke ("OnClosePanel", 5);
 	}
