@@ -186,15 +186,13 @@ public class PlayingScript : MonoBehaviour {
             int randDice = UnityEngine.Random.Range(1, 7);
             int MoveRandom = UnityEngine.Random.Range(0, 5);
             txtDice.text = "0";
-            // This local hides the field of the same name; the field is reached through
-            // this.diceindex.
-            int diceindex = OnCheckNearBySnakeAndLadder(int.Parse(Playername));
+            int nearbyMove = OnCheckNearBySnakeAndLadder(int.Parse(Playername));
             // MoveRandom cannot be 0 and 2 at once, so this branch never runs and every roll is
             // random.
-            if (diceindex > 0 && MoveRandom == 0 && MoveRandom == 2) {
-                txtDice.text = diceindex.ToString();
+            if (nearbyMove > 0 && MoveRandom == 0 && MoveRandom == 2) {
+                txtDice.text = nearbyMove.ToString();
                 print(diceseq.Count);
-                this.diceindex = 0;
+                diceindex = 0;
             }
             // Still "0" here means no forced value was chosen, so the random face and its sprite
             // sequence are used.
@@ -204,7 +202,7 @@ public class PlayingScript : MonoBehaviour {
                 txtDice.text = randDice.ToString();
                 // Resetting the frame counter to 0 is what starts the sprite playback in
                 // FixedUpdate.
-                this.diceindex = 0;
+                diceindex = 0;
             }
 
             ImgRollTheDice.sprite = Tex_RollAgain;
@@ -362,7 +360,7 @@ public class PlayingScript : MonoBehaviour {
         for (int i = 0; i < Row; i++) {
             Array = new ArrayList();
             for (int j = 0; j < Column; j++) {
-                GameObject T = (GameObject)Instantiate(SquareBoardPrefeb) as GameObject;
+                GameObject T = Instantiate(SquareBoardPrefeb);
                 T.transform.SetParent(PlayingSquareBox.gameObject.transform, false);
                 // Border lines are switched on and off so the drawn path links each row to the
                 // next at alternating ends.
@@ -470,7 +468,6 @@ public class PlayingScript : MonoBehaviour {
                 }
             }
         }
-        GameObject g = SquareBoardMainArray[0] as GameObject;
         Playername = "0";
         SnaknLadderPanel.SetActive(true);
         // Delayed by half a second so the GridLayoutGroup has placed the new squares before their
@@ -500,7 +497,6 @@ public class PlayingScript : MonoBehaviour {
     /// square, or 0 if none is within reach; a 6 is never looked at.
     /// </summary>
     internal int OnCheckNearBySnakeAndLadder(int playerIndex) {
-        int returnIndex = 0;
         for (int j = 1; j < 6; j++) {
             for (int i = 0; i < strSnakesStart.Length; i++) {
                 if (j + playerIndex == int.Parse(strSnakesStart[i])) {
@@ -520,7 +516,7 @@ public class PlayingScript : MonoBehaviour {
                 }
             }
         }
-        return returnIndex;
+        return 0;
     }
 
     /// <summary>
