@@ -40,12 +40,11 @@ public class WinnerScreenScript : MonoBehaviour
         txtFactsAttended.text = Constants.NoOfAttendFacts.ToString();
         txtFactsPoints.text = Constants.NoOfAttendFacts.ToString();
         txtFactsCorrect.text = Constants.NoOfAttendFacts.ToString();
-        // Going through a string turns the integer counter into a float, so the ratio below uses
-        // float division.
-        float attended = float.Parse(Constants.NoOfAttendQuestions.ToString());
+        // A float count makes the ratio below a float division.
+        float attended = Constants.NoOfAttendQuestions;
         // The ratio is guarded for zero attended questions: with 0 the result is 0, so there is no
         // division by zero. For example, 3 correct out of 4 attended gives 75.
-        float Total = attended > 0 ? (float.Parse(Constants.NoOfTrueAnswer.ToString()) / attended) * 100 : 0;
+        float Total = attended > 0 ? (Constants.NoOfTrueAnswer / attended) * 100 : 0;
         // The ratio is printed unrounded, so 2 correct out of 3 shows as 66.66667%.
         txtMessage.text = "You have got " + TotalCount.ToString() + " points with " + Total.ToString() + "% success ratio. Why not try again!";
         // A ratio of 60 or more earns "Congratulations!" and particles; from 1 up to 60 earns
