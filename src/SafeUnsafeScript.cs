@@ -65,21 +65,21 @@ public class SafeUnsafeScript : MonoBehaviour {
 	{ 
 		txtMessage.text = string.Empty;
 		if (PastAnswersQuestions.Count < SafeUnsafe.Count) {
-			bool flag = false;
-			while (!flag) {
-				int count = UnityEngine.Random.Range (0, SafeUnsafe.Count);
-				if (!PastAnswersQuestions.Contains (count)) {
-					flag = true;
-					PastAnswersQuestions.Add (count); 
-					SafeUnsafeCellScript SC = SafeUnsafe [count];
-					txtQuestion.text = SC.SafeUnsafeQuestion;
+			bool IsSelected = false;
+			while (!IsSelected) {
+				int Rand = UnityEngine.Random.Range (0, SafeUnsafe.Count);
+				if (!PastAnswersQuestions.Contains (Rand)) {
+					IsSelected = true;
+					PastAnswersQuestions.Add (Rand); 
+					SafeUnsafeCellScript cell = SafeUnsafe [Rand];
+					txtQuestion.text = cell.SafeUnsafeQuestion;
 					// A cell with no image keeps the previous question's sprite.
-					if (SC.ImgView != null) {
-						ImgQuestion.sprite = SC.ImgView;
+					if (cell.ImgView != null) {
+						ImgQuestion.sprite = cell.ImgView;
 					}
-					SafeOption = SC.SafeRitionale;
-					UnsafeOption = SC.UnSafeRitionale;
-					IsSafe = SC.IsSafe;
+					SafeOption = cell.SafeRitionale;
+					UnsafeOption = cell.UnSafeRitionale;
+					IsSafe = cell.IsSafe;
 				}
 
 			}

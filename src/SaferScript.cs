@@ -73,33 +73,33 @@ public class SaferScript : MonoBehaviour {
 		// Once every index has been asked, the history is cleared and a new cycle begins. For
 		// example, with 5 questions the sixth call resets the history and then picks again.
 		if (PastAnswersQuestions.Count < SafeUnsafe.Count) {
-			bool flag = false;
+			bool IsSelected = false;
 			// Keeps drawing until it finds an unused index. Because of the count check above, at
 			// least one unused index exists, so the loop ends.
-			while (!flag) {
-				int count = UnityEngine.Random.Range (0, SafeUnsafe.Count);
-				if (!PastAnswersQuestions.Contains (count)) {
-					flag = true;
-					PastAnswersQuestions.Add (count); 
-					SaferCellScript SC = SafeUnsafe [count];
+			while (!IsSelected) {
+				int Rand = UnityEngine.Random.Range (0, SafeUnsafe.Count);
+				if (!PastAnswersQuestions.Contains (Rand)) {
+					IsSelected = true;
+					PastAnswersQuestions.Add (Rand); 
+					SaferCellScript cell = SafeUnsafe [Rand];
 
 					// This is a coin flip for which side shows the safe answer. With 0, the
 					// correct text goes under the Unsafe label. With 1, it stays under the Safe
 					// label.
-					count = UnityEngine.Random.Range (0, 2);
-					TrueAnswer = SC.SafeAnswer;
-					txtQuestion.text = SC.SafeUnsafeQuestion;
-					if (count == 0) {
-						TrueAnswer = SC.SafeAnswer;
-						txtSafe.text = SC.UnSafeAnswer;
+					Rand = UnityEngine.Random.Range (0, 2);
+					TrueAnswer = cell.SafeAnswer;
+					txtQuestion.text = cell.SafeUnsafeQuestion;
+					if (Rand == 0) {
+						TrueAnswer = cell.SafeAnswer;
+						txtSafe.text = cell.UnSafeAnswer;
 						txtUnsafe.text = TrueAnswer;
 					} else {
-						txtSafe.text = SC.SafeAnswer;
-						txtUnsafe.text = SC.UnSafeAnswer;
+						txtSafe.text = cell.SafeAnswer;
+						txtUnsafe.text = cell.UnSafeAnswer;
 					}
 					// These texts are shown as the explanation after a right or a wrong click.
-					safeAns = SC.SafeOption;
-					UnsafeAns = SC.UnSafeOption;
+					safeAns = cell.SafeOption;
+					UnsafeAns = cell.UnSafeOption;
 				}
 
 			}
