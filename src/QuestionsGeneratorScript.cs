@@ -32,7 +32,7 @@ public class QuestionsGeneratorScript : MonoBehaviour
     public GameObject AnsPanel;
     public Text txtQuestion;
     public Text txtAlert;
-    private ArrayList txtAnswers;
+    private ArrayList AnswerItems;
     public Image imgQuestion;
     /// <summary>
     /// Holds the indices into Question already shown in this cycle; it is cleared once every
@@ -58,15 +58,15 @@ public class QuestionsGeneratorScript : MonoBehaviour
     {
         // Answer items from the previous question are destroyed before the list is replaced, so
         // old options never pile up in AnsPanel.
-        if (txtAnswers != null)
+        if (AnswerItems != null)
         {
-            foreach (GameObject obj in txtAnswers)
+            foreach (GameObject obj in AnswerItems)
             {
                 Destroy(obj);
             }
         }
         txtAlert.text = string.Empty;
-        txtAnswers = new ArrayList();
+        AnswerItems = new ArrayList();
         if (PastAnswersQuestions.Count < Question.Count)
         {
             var isNewQuestion = false;
@@ -91,7 +91,7 @@ public class QuestionsGeneratorScript : MonoBehaviour
                         // SetParent keeps the world transform by default, which can change the
                         // local scale under a scaled UI parent, so the scale is reset to 1 here.
                         item.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
-                        txtAnswers.Add(item);
+                        AnswerItems.Add(item);
                     }
                 }
             }
@@ -142,9 +142,9 @@ public class QuestionsGeneratorScript : MonoBehaviour
 
     internal void DesableAnswer()
     {
-        for (var i = 0; i < txtAnswers.Count; i++)
+        for (var i = 0; i < AnswerItems.Count; i++)
         {
-            var obj = txtAnswers[i] as GameObject;
+            var obj = AnswerItems[i] as GameObject;
             obj.GetComponent<Toggle>().interactable = false;
         }
     }
