@@ -39,7 +39,7 @@ public class PlayingScript : MonoBehaviour {
     internal string PlayingAnimationName = string.Empty;
     int ind = 0;
     int CurrentScreenIndex = 0;
-    internal string Playername = "0";
+    internal string PlayerSquare = "0";
     int MoveEndIndex = 0;
     string[] strSnakesStart;
     string[] strSnakesEnd;
@@ -186,7 +186,7 @@ public class PlayingScript : MonoBehaviour {
             int randDice = UnityEngine.Random.Range(1, 7);
             int MoveRandom = UnityEngine.Random.Range(0, 5);
             txtDice.text = "0";
-            int nearbyMove = OnCheckNearBySnakeAndLadder(int.Parse(Playername));
+            int nearbyMove = OnCheckNearBySnakeAndLadder(int.Parse(PlayerSquare));
             // MoveRandom cannot be 0 and 2 at once, so this branch never runs and every roll is
             // random.
             if (nearbyMove > 0 && MoveRandom == 0 && MoveRandom == 2) {
@@ -468,7 +468,7 @@ public class PlayingScript : MonoBehaviour {
                 }
             }
         }
-        Playername = "0";
+        PlayerSquare = "0";
         SnaknLadderPanel.SetActive(true);
         // Delayed by half a second so the GridLayoutGroup has placed the new squares before their
         // positions are read.
@@ -527,9 +527,9 @@ public class PlayingScript : MonoBehaviour {
     public IEnumerator OnMoveDice(int dicemove) {
         yield return new WaitForSeconds(0.5f);
         if (dicemove > 0) {
-            Playername = (int.Parse(Playername) + 1).ToString();
-            if (int.Parse(Playername) < SquareBoardMainArray.Count) {
-                GameObject g = SquareBoardMainArray[int.Parse(Playername)] as GameObject;
+            PlayerSquare = (int.Parse(PlayerSquare) + 1).ToString();
+            if (int.Parse(PlayerSquare) < SquareBoardMainArray.Count) {
+                GameObject g = SquareBoardMainArray[int.Parse(PlayerSquare)] as GameObject;
                 Vector3 t = g.transform.position;
                 iTween.MoveTo(Player, iTween.Hash("x", t.x, "y", t.y, "islocal", false, "time", 1f, "easetype", iTween.EaseType.easeOutQuart));
                 iTween.ScaleTo(Player, iTween.Hash("x", 1f, "y", 1f, "islocal", false, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutQuart));
@@ -541,11 +541,11 @@ public class PlayingScript : MonoBehaviour {
                 if (dicemove == 0) {
                     Invoke("OnEnableDice", 1f);
                     bool IsStop = true;
-                    if (OnCheckSnakeOrLadder(int.Parse(Playername)) == true) {
+                    if (OnCheckSnakeOrLadder(int.Parse(PlayerSquare)) == true) {
                         Invoke("OnShowQuestionPanel", 0.59f);
                         IsStop = false;
                     }
-                    if (OnSteepIncline(int.Parse(Playername)) == true) {
+                    if (OnSteepIncline(int.Parse(PlayerSquare)) == true) {
                         Invoke("OnShowSteepIncline", 0.59f);
                         IsStop = false;
                     }
@@ -721,7 +721,7 @@ public class PlayingScript : MonoBehaviour {
             GameObject g = SquareBoardMainArray[MoveEndIndex] as GameObject;
             Vector3 t = g.transform.position;
             if (IsSnakePoint) {
-                Playername = "0";
+                PlayerSquare = "0";
                 SnakeOverAnimation.instance.PlayerPos = t;
                 print("SnakePoint Is Found");
                 SnakeOverAnimation.instance.OnAnimationPlay();
@@ -729,9 +729,9 @@ public class PlayingScript : MonoBehaviour {
                 iTween.MoveTo(Player, iTween.Hash("x", t.x, "y", t.y, "islocal", false, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuart));
                 iTween.ScaleTo(Player, iTween.Hash("x", 1f, "y", 1f, "islocal", false, "time", 0.25f, "delay", 0.25f, "easetype", iTween.EaseType.easeOutQuart));
                 iTween.ScaleTo(Player, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", false, "time", 0.25f, "easetype", iTween.EaseType.easeOutQuart));
-                Playername = MoveEndIndex.ToString();
+                PlayerSquare = MoveEndIndex.ToString();
             }
-            SnakeOverAnimation.instance.PlayerName = MoveEndIndex.ToString();
+            SnakeOverAnimation.instance.PlayerSquare = MoveEndIndex.ToString();
             MoveEndIndex = 0;
         }
     }

@@ -155,9 +155,9 @@ public class PracticeQuestion : MonoBehaviour {
         {
            
             AnimationScript.Inst.OnMoveCenterAnimation(null, PracticeQuestionPanel, PracticeQuestionSubPanel, false,  0.35f);
-            // Playername must parse as an integer or int.Parse throws; a value of 1 or more goes
+            // PlayerSquare must parse as an integer or int.Parse throws; a value of 1 or more goes
             // to the result screen instead of back to play.
-            if (int.Parse(PlayingScript.instance.Playername) >= 1)
+            if (int.Parse(PlayingScript.instance.PlayerSquare) >= 1)
             {
                 PlayingScript.instance.OnShowResultScreen();
             }
@@ -179,7 +179,7 @@ public class PracticeQuestion : MonoBehaviour {
     {
         AnimationScript.Inst.OnMoveCenterAnimation(null, PracticeQuestionPanel, PracticeQuestionSubPanel, false, 0.35f);
         SoundManager.Inst.OnButtonClickSound();
-        if (int.Parse(PlayingScript.instance.Playername) >= 1)
+        if (int.Parse(PlayingScript.instance.PlayerSquare) >= 1)
         {
                 PlayingScript.instance.OnShowResultScreen();
         }

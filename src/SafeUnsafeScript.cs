@@ -176,9 +176,9 @@ public class SafeUnsafeScript : MonoBehaviour {
 			SoundManager.Inst.OnButtonClickSound ();
 			AnimationScript.Inst.OnMoveCenterAnimation (null, SafeUnsafePanel, SafeUnsafeSubPanel, false, .35f);
 			SoundManager.Inst.OnPopupSound ();
-			// int.Parse throws if Playername is not numeric text. A value of 1 or more opens the
+			// int.Parse throws if PlayerSquare is not numeric text. A value of 1 or more opens the
 			// result screen.
-			if (int.Parse (PlayingScript.instance.Playername) >= 1) {
+			if (int.Parse (PlayingScript.instance.PlayerSquare) >= 1) {
 				PlayingScript.instance.OnShowResultScreen ();
 			}
 			PlayingScript.instance.InvokeRepeating ("OnRollTheDiceAnimation", 5, 5);
@@ -241,7 +241,7 @@ public class SafeUnsafeScript : MonoBehaviour {
 		SoundManager.Inst.OnButtonClickSound ();
 		AnimationScript.Inst.OnMoveCenterAnimation (null, SafeUnsafePanel, SafeUnsafeSubPanel, false, .35f);
 		PlayingScript.instance.InvokeRepeating ("OnRollTheDiceAnimation", 5, 5);
-		if (int.Parse(PlayingScript.instance.Playername) >= 1) {
+		if (int.Parse(PlayingScript.instance.PlayerSquare) >= 1) {
 			PlayingScript.instance.OnShowResultScreen ();
 		}
 		CancelInvoke ("OnClosePanel");

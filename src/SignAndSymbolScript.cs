@@ -196,8 +196,8 @@ public class SignAndSymbolScript : MonoBehaviour
 		// panel is already hidden does nothing.
 		if (SignAndSymbolSubPanel.activeSelf) {
 			AnimationScript.Inst.OnMoveCenterAnimation (null, SignAndSymbolPanel, SignAndSymbolSubPanel, false, 0.35f);
-			// Playername must parse as an integer, or int.Parse throws a FormatException.
-			if (int.Parse (PlayingScript.instance.Playername) >= 1) {
+			// PlayerSquare must parse as an integer, or int.Parse throws a FormatException.
+			if (int.Parse (PlayingScript.instance.PlayerSquare) >= 1) {
 				PlayingScript.instance.OnShowResultScreen ();
 			}
 			PlayingScript.instance.InvokeRepeating ("OnRollTheDiceAnimation", 5f, 5f);
@@ -261,7 +261,7 @@ public class SignAndSymbolScript : MonoBehaviour
 	{
 		SoundManager.Inst.OnButtonClickSound ();
 		AnimationScript.Inst.OnMoveCenterAnimation (null, SignAndSymbolPanel, SignAndSymbolSubPanel, false, 0.35f);
-		if (int.Parse (PlayingScript.instance.Playername) >= 1) {
+		if (int.Parse (PlayingScript.instance.PlayerSquare) >= 1) {
 			PlayingScript.instance.OnShowResultScreen ();
 		}
 		// Dice rolling restarts on PlayingScript every 5 seconds after a 5 second delay.

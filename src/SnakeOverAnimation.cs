@@ -2,7 +2,8 @@
  * Plays the snake animation over the player. A copy of PlayingScript's player is parented under
  * the animator, and the real player and its shadow are hidden. After 0.2 s the real player and
  * shadow are shown again and the copy is destroyed. After 1.757 s the animator is disabled,
- * Playername is set to PlayerName, and the player is tweened to PlayerPos in world space.
+ * PlayingScript.PlayerSquare is set to PlayerSquare, and the player is tweened to PlayerPos in
+ * world space.
  * AnimationName and SnakePoint must be set before OnAnimationPlay is called.
  */
 using UnityEngine;
@@ -18,7 +19,7 @@ public class SnakeOverAnimation : MonoBehaviour
     public GameObject ObjPlayer;
     public GameObject ObjPlayerShadow;
     private GameObject obj;
-    internal string PlayerName = "0";
+    internal string PlayerSquare = "0";
 
     // Use this for initialization
     void Awake()
@@ -44,7 +45,7 @@ public class SnakeOverAnimation : MonoBehaviour
         Invoke("OnAnimate", 0.2f);
 
         SnakeAnimator.SetTrigger(animationName);
-        Invoke("OnSetPlayerName", 1.757f);
+        Invoke("OnSetPlayerSquare", 1.757f);
     }
 
     public void OnAnimate()
@@ -55,10 +56,10 @@ public class SnakeOverAnimation : MonoBehaviour
         obj = null;
     }
 
-    public void OnSetPlayerName()
+    public void OnSetPlayerSquare()
     {
         SnakeAnimator.enabled = false;
-        PlayingScript.instance.Playername = PlayerName;
+        PlayingScript.instance.PlayerSquare = PlayerSquare;
         iTween.MoveTo(PlayingScript.instance.Player, iTween.Hash("x", PlayerPos.x, "y", PlayerPos.y, "islocal", false, "time", 0.1f, "easetype", iTween.EaseType.easeOutQuart));
     }
 }

@@ -57,9 +57,9 @@ public class SnakesAndLadders : MonoBehaviour
         // so the player grows and then shrinks back during the 0.5 s move.
         iTween.ScaleTo(PlayingScript.instance.Player, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", true, "time", 0.25f, "easetype", iTween.EaseType.easeOutQuart));
 
-        // Playername stores the landing index as text before EndPoint is cleared for the next
+        // PlayerSquare stores the landing index as text before EndPoint is cleared for the next
         // move.
-        PlayingScript.instance.Playername = EndPoint.ToString();
+        PlayingScript.instance.PlayerSquare = EndPoint.ToString();
         EndPoint = 0;
     }
 

@@ -1,7 +1,7 @@
 /*
  * Shows the end-of-game results. It stops PlayingScript's timer, fills the question and fact
  * statistics from Constants counters, works out the success ratio, chooses a title, and slides the
- * panel in. Try again resets the player name, hides the panel, rebuilds the board and shows the
+ * panel in. Try again resets the player's square, hides the panel, rebuilds the board and shows the
  * practice question panel. Close removes the board, brings the dashboard to the front, stops the
  * snake and ladder sounds, and clears IsPlaying.
  */
@@ -75,7 +75,7 @@ PlayingScript.instance.PlayingTimerCount % 60);
     {
         PlayingScript.instance.CancelInvoke("PlayingTimer");
         WinnerParticle.SetActive(false);
-        PlayingScript.instance.Playername = "0";
+        PlayingScript.instance.PlayerSquare = "0";
         SoundManager.Inst.OnButtonClickSound();
         // The false argument plays the move-up animation to hide the result panel.
         AnimationScript.Inst.OnMoveUpAnimation(null, ResultPanel, ResultSubPanel, false, 0.35f);

@@ -23,7 +23,7 @@ public class BoardTests : GameTest
         Assert.All(signs, i => Assert.Contains(roadSigns, s => s.RoadSignSmallIcon == Cell(i).imgRoadSign.sprite && s.ImgRoadSign == Cell(i).RoadSignBigIcon && s.RoadSignMessage == Cell(i).strMessage));
         Assert.Equal(0, Playing.TotalCount);
         Assert.Equal("0", Playing.txtPoint.text);
-        Assert.Equal("0", Playing.Playername);
+        Assert.Equal("0", Playing.PlayerSquare);
         AssertAt(Square(0), Playing.Player);
         var seconds = Playing.PlayingTimerCount;
         Wait(2);
@@ -60,7 +60,7 @@ public class BoardTests : GameTest
         Assert.Equal($"dice {face}", Playing.imgDice.sprite.name);
 
         Wait(0.5f * face + 1.1f);
-        Assert.Equal(face.ToString(), Playing.Playername);
+        Assert.Equal(face.ToString(), Playing.PlayerSquare);
         AssertAt(Square(face), Playing.Player);
     }
 
@@ -86,7 +86,7 @@ public class BoardTests : GameTest
         Assert.Equal(pose.ToString(), die.transform.localEulerAngles.ToString());
 
         Wait(0.5f * face + 0.5f);
-        Assert.Equal(face.ToString(), Playing.Playername);
+        Assert.Equal(face.ToString(), Playing.PlayerSquare);
     }
 
     [Theory]
@@ -102,7 +102,7 @@ public class BoardTests : GameTest
         AnswerLandingQuestion(right: !snake);
         Wait(3);
 
-        Assert.Equal(end.ToString(), Playing.Playername);
+        Assert.Equal(end.ToString(), Playing.PlayerSquare);
         AssertAt(Square(end), Playing.Player);
         Assert.Equal(snake, Output.Contains("trigger: SnakeOverAnimation.SnakeAnimator Anim5X5_"));
         Assert.Contains(snake ? "SnakeAttack plays" : "laddersound plays", Output);
@@ -120,7 +120,7 @@ public class BoardTests : GameTest
         AnswerLandingQuestion(right: snake);
         Wait(3);
 
-        Assert.Equal(start.ToString(), Playing.Playername);
+        Assert.Equal(start.ToString(), Playing.PlayerSquare);
         AssertAt(Square(start), Playing.Player);
     }
 

@@ -64,7 +64,7 @@ public abstract class GameTest
     /// </summary>
     protected static void LandOn(int square)
     {
-        Playing.Playername = (square - 1).ToString();
+        Playing.PlayerSquare = (square - 1).ToString();
         Playing.StartCoroutine(Playing.OnMoveDice(1));
         Wait(1.5f);
     }

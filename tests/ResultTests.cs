@@ -48,7 +48,7 @@ public class ResultTests : GameTest
     {
         StartGame(1);
         var board = Playing.SquareBoardMainArray;
-        Playing.Playername = "12";
+        Playing.PlayerSquare = "12";
         Playing.TotalCount = 5;
         Results.OnShowResultScreen(5, 3);
 
@@ -60,7 +60,7 @@ public class ResultTests : GameTest
         Assert.NotSame(board, Playing.SquareBoardMainArray);
         Assert.All(board.Cast<GameObject>(), square => Assert.Null(square.transform.parent));
         Assert.Equal(25, Playing.PlayingSquareBox.Cast<Transform>().Count());
-        Assert.Equal(("0", 0), (Playing.Playername, Playing.TotalCount));
+        Assert.Equal(("0", 0), (Playing.PlayerSquare, Playing.TotalCount));
         AssertAt(Square(0), Playing.Player);
     }
 
