@@ -19,7 +19,7 @@ public class PlayingScript : MonoBehaviour {
 
     public RectTransform PlayingSquareBox;
     public RectTransform MainPanel;
-    internal float BoardSize;
+    internal float SquareWidth;
     public Image ImgSource;
     public Image ImgDestination;
     internal ArrayList SquareBoardMainArray;
@@ -83,7 +83,7 @@ public class PlayingScript : MonoBehaviour {
     /// </summary>
     private float dicetime = 10f;
     private float dicetimeLimit = 1.3f;
-    float BoardSize1;
+    float SquareHeight;
     public int Row;
     public int Column;
     public GameObject Dice3D;
@@ -338,19 +338,19 @@ public class PlayingScript : MonoBehaviour {
         // height always divides the box height by Row. For example, a 500-high box with 5 rows and
         // SpaceSize 5 gives cells 95 high.
         if (PlayingSquareBox.rect.height < PlayingSquareBox.rect.width) {
-            BoardSize = PlayingSquareBox.rect.size.y / Constants.SquareMatrix;
-            BoardSize1 = PlayingSquareBox.rect.size.y / Row;
+            SquareWidth = PlayingSquareBox.rect.size.y / Constants.SquareMatrix;
+            SquareHeight = PlayingSquareBox.rect.size.y / Row;
         } else {
-            BoardSize = PlayingSquareBox.rect.size.x / Constants.SquareMatrix;
-            BoardSize1 = PlayingSquareBox.rect.size.y / Row;
+            SquareWidth = PlayingSquareBox.rect.size.x / Constants.SquareMatrix;
+            SquareHeight = PlayingSquareBox.rect.size.y / Row;
         }
-        BoardSize = BoardSize - SpaceSize;
-        BoardSize1 = BoardSize1 - SpaceSize;
-        ImgSource.GetComponent<RectTransform>().sizeDelta = new Vector2(BoardSize1 * 2, BoardSize1 + 2);
-        ImgDestination.GetComponent<RectTransform>().sizeDelta = new Vector2(BoardSize1 * 2, BoardSize1);
-        Player.GetComponent<RectTransform>().sizeDelta = new Vector2(BoardSize / 1.5f, BoardSize / 1.5f);
+        SquareWidth = SquareWidth - SpaceSize;
+        SquareHeight = SquareHeight - SpaceSize;
+        ImgSource.GetComponent<RectTransform>().sizeDelta = new Vector2(SquareHeight * 2, SquareHeight + 2);
+        ImgDestination.GetComponent<RectTransform>().sizeDelta = new Vector2(SquareHeight * 2, SquareHeight);
+        Player.GetComponent<RectTransform>().sizeDelta = new Vector2(SquareWidth / 1.5f, SquareWidth / 1.5f);
         PlayingSquareBox.gameObject.GetComponent<GridLayoutGroup>().constraintCount = Constants.SquareMatrix;
-        PlayingSquareBox.gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(BoardSize, BoardSize1);
+        PlayingSquareBox.gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(SquareWidth, SquareHeight);
         // Squares are stored in play order, a zigzag: even rows go left to right and odd rows are
         // collected and added in reverse. With 5 columns, row 1's cells go in as indices 9, 8, 7,
         // 6, 5. This is why a square's board index is its step count from the start.
@@ -482,11 +482,11 @@ public class PlayingScript : MonoBehaviour {
         Vector3 temp = ImgSource.transform.localPosition;
         GameObject g = SquareBoardMainArray[0] as GameObject;
         Player.transform.position = g.transform.position;
-        print("BoardSize   " + BoardSize);
+        print("SquareWidth   " + SquareWidth);
         Vector3 p = ImgSource.transform.position;
         p.x = (SquareBoardMainArray[0] as GameObject).transform.position.x;
         ImgSource.transform.position = p;
-        temp.x = ImgSource.transform.localPosition.x + BoardSize / 2;
+        temp.x = ImgSource.transform.localPosition.x + SquareWidth / 2;
         ImgSource.transform.localPosition = temp;
         ImgSource.gameObject.SetActive(true);
         ImgDestination.gameObject.SetActive(true);
@@ -574,8 +574,8 @@ public class PlayingScript : MonoBehaviour {
                 // a cell, and one final question is shown after the move.
                 SoundManager.Inst.OnPlayStarJumpSound();
                 Vector3 temp5 = ImgDestination.transform.localPosition;
-                temp5.y = temp5.y - BoardSize / 2;
-                temp5.x = temp5.x + BoardSize / 2;
+                temp5.y = temp5.y - SquareWidth / 2;
+                temp5.x = temp5.x + SquareWidth / 2;
                 iTween.MoveTo(Player, iTween.Hash("x", temp5.x, "y", temp5.y, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeOutQuart));
 
                 iTween.ScaleTo(Player, iTween.Hash("x", 1f, "y", 1f, "islocal", false, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutQuart));

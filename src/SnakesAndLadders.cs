@@ -49,8 +49,8 @@ public class SnakesAndLadders : MonoBehaviour
         PlayingScript.instance.RollTheDiceButton.interactable = true;
         GameObject obj = PlayingScript.instance.SquareBoardMainArray[EndPoint] as GameObject;
         Vector3 pos = obj.transform.localPosition;
-        // The target x is the cell's local x moved left by BoardSize; y is taken unchanged.
-        pos.x -= PlayingScript.instance.BoardSize;
+        // The target x is the cell's local x moved left by SquareWidth; y is taken unchanged.
+        pos.x -= PlayingScript.instance.SquareWidth;
         iTween.MoveTo(PlayingScript.instance.Player, iTween.Hash("x", pos.x, "y", pos.y, "islocal", true, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuart));
         iTween.ScaleTo(PlayingScript.instance.Player, iTween.Hash("x", 1f, "y", 1f, "islocal", true, "time", 0.25f, "delay", 0.25f, "easetype", iTween.EaseType.easeOutQuart));
         // This scale to 1.5 starts at once, and the 1 scale above starts after its 0.25 s delay,

@@ -193,8 +193,8 @@ public class BoardTests : GameTest
         var signPanel = SignAndSymbolScript.instance.SignAndSymbolPanel.activeSelf;
         Assert.NotEqual(signPanel, SafeUnsafeScript.instance.SafeUnsafePanel.activeSelf);
         var goal = Playing.ImgDestination.transform.localPosition;
-        Assert.Equal(goal.x + Playing.BoardSize / 2, Playing.Player.transform.localPosition.x, 0.01f);
-        Assert.Equal(goal.y - Playing.BoardSize / 2, Playing.Player.transform.localPosition.y, 0.01f);
+        Assert.Equal(goal.x + Playing.SquareWidth / 2, Playing.Player.transform.localPosition.x, 0.01f);
+        Assert.Equal(goal.y - Playing.SquareWidth / 2, Playing.Player.transform.localPosition.y, 0.01f);
 
         if (signPanel) SignAndSymbolScript.instance.OnCloseButtonClick();
         else SafeUnsafeScript.instance.OnCloseButtonClick();
