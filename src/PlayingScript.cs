@@ -573,10 +573,10 @@ public class PlayingScript : MonoBehaviour {
                 // Past the last square: the player moves to the destination image, offset by half
                 // a cell, and one final question is shown after the move.
                 SoundManager.Inst.OnPlayStarJumpSound();
-                Vector3 temp5 = ImgDestination.transform.localPosition;
-                temp5.y = temp5.y - SquareWidth / 2;
-                temp5.x = temp5.x + SquareWidth / 2;
-                iTween.MoveTo(Player, iTween.Hash("x", temp5.x, "y", temp5.y, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeOutQuart));
+                Vector3 goal = ImgDestination.transform.localPosition;
+                goal.y = goal.y - SquareWidth / 2;
+                goal.x = goal.x + SquareWidth / 2;
+                iTween.MoveTo(Player, iTween.Hash("x", goal.x, "y", goal.y, "islocal", true, "time", 1f, "easetype", iTween.EaseType.easeOutQuart));
 
                 iTween.ScaleTo(Player, iTween.Hash("x", 1f, "y", 1f, "islocal", false, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutQuart));
                 iTween.ScaleTo(Player, iTween.Hash("x", 1.5f, "y", 1.5f, "islocal", false, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuart));
